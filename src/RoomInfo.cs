@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RoomInfo : MonoBehaviour 
+{
+	public int xPos, yPos;
+}
