@@ -13,8 +13,8 @@ public class BarWithUnits : NetworkBehaviour {
     [SerializeField]
     private int m_maxUnits;
     /// <summary>
-    /// Kept between 0 and m_maxUnits by AddUnit and RemoveUnit; it starts at zero even though Start
-    /// shows every icon.
+    /// Kept between 0 and m_maxUnits by AddUnit and RemoveUnit; Start sets it to m_maxUnits, the
+    /// count that it draws.
     /// </summary>
     private int m_actualUnits;
     [SerializeField]
@@ -25,6 +25,7 @@ public class BarWithUnits : NetworkBehaviour {
     void Start() {
         Transform tr = transform;
         m_units = new List<ToggleSprite>();
+        m_actualUnits = m_maxUnits;
         // Each icon is scaled to 0.75 and switched on, so the bar begins full on screen.
         for(int i = 0; i < m_maxUnits; i++) {
             GameObject go = Instantiate(m_unitPrefab);

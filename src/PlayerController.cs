@@ -115,10 +115,10 @@ public class PlayerController : NetworkBehaviour {
             _animator.SetInteger("Heading", (int)HeadDir.RIGHT);
         } else if (lh < 0 || (h < 0 && _heading != Vector2.left)) {
             CmdSetHeading(Vector2.left); // los clientes mandan estos comandos
-            _animator.SetInteger("Heading", (int)HeadDir.UP);
+            _animator.SetInteger("Heading", (int)HeadDir.LEFT);
         } else if (lv > 0 || (v > 0 && _heading != Vector2.up)) {
             CmdSetHeading(Vector2.up); // los clientes mandan estos comandos
-            _animator.SetInteger("Heading", (int)HeadDir.LEFT);
+            _animator.SetInteger("Heading", (int)HeadDir.UP);
         } else if (lv < 0 || (v < 0 && _heading != Vector2.down)) {
             CmdSetHeading(Vector2.down); // los clientes mandan estos comandos
             _animator.SetInteger("Heading", (int)HeadDir.DOWN);
