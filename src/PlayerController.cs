@@ -37,7 +37,6 @@ public class PlayerController : NetworkBehaviour {
 
     //Se llama en este orden - MODO CLIENTE
     private void Awake() {
-        _instance = this;   
         _rigidbody = GetComponent<Rigidbody2D>();
         _transform = GetComponent<Transform>();
         _avatar = GetComponent<SpriteRenderer>();
@@ -171,7 +170,7 @@ public class PlayerController : NetworkBehaviour {
         if (amount < 0) {
             return;
         }
-        RpcTakeEnergy(amount);
+        _energy = Mathf.Max(_energy - amount, 0);
     }
     [ClientRpc] // -------- MODO CLIENTE
     private void RpcTakeEnergy(int amount) {
@@ -210,6 +209,7 @@ public class PlayerController : NetworkBehaviour {
 
     public override void OnStartLocalPlayer()
     {
+        _instance = this;
     }
 
     void OnGUI()

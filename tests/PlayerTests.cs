@@ -33,6 +33,8 @@ public class PlayerTests {
         Assert.Equal("#####", SceneBuilder.Icons(GUIController.Instance.m_lifeEnergy));
         Assert.Equal(new[] { "2" }, GUI.labels);
         Assert.True(GameObject.Find("info").GetComponent<InfoReliq>().panel.activeSelf);
+        SceneBuilder.Join(5, 0);
+        Assert.Same(player, PlayerController.Instance);
     }
 
     [Fact]
