@@ -1,4 +1,4 @@
-// The player's jobs (J1 to J7, J12 of shared/JOBS.md), in the example's scene.
+// The player's jobs, in the example's scene.
 using System.Linq;
 using UnityEngine;
 using Xunit;

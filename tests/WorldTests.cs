@@ -1,5 +1,5 @@
-// The jobs of the bars, the dungeon, the panels and the tiles (J8 to J11, J13 to J16 of
-// shared/JOBS.md), in the example's scene, or on an object of their own.
+// The jobs of the bars, the dungeon, the panels and the tiles, in the example's scene, or on an
+// object of their own.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
