@@ -17,8 +17,7 @@ public class PlayerCollision : NetworkBehaviour {
     private const float TRANSITION_SPEED = 15;
     private GameObject camera;
     /// <summary>
-    /// Room size in world units; the divisors 16 and 9 in OnStartLocalPlayer must match these
-    /// values.
+    /// Room size in world units.
     /// </summary>
     private float horizontalMovement = 16;
     private float verticalMovement = 9;
@@ -43,7 +42,7 @@ public class PlayerCollision : NetworkBehaviour {
         // The z offset of -10 keeps the camera in front of the 2D scene.
         camera.transform.position = PlayerController.Instance.transform.position + new Vector3(0, 0, -10);
         // The camera position is turned into a room index; a camera at (32, 9) gives room (2, 1).
-        actualRoom = new Vector2(camera.transform.position.x / 16, (camera.transform.position.y) / 9);
+        actualRoom = new Vector2(camera.transform.position.x / horizontalMovement, camera.transform.position.y / verticalMovement);
         initCameraPosition = camera.transform.position;
     }
     /// <summary>
