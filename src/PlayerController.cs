@@ -129,7 +129,7 @@ public class PlayerController : NetworkBehaviour {
     /****************************** ATTACK **********************************/
     [Command] // -------- MODO SERVIDOR
     private void CmdAttack() {
-        GameObject attack = (GameObject)Instantiate(attackPrefab,
+        GameObject attack = Instantiate(attackPrefab,
              (_transform.position - Vector3.up*.5f) + new Vector3(_heading.x, _heading.y, 0) * 5,
             Quaternion.Euler(new Vector3(0, 
                                         0, 

@@ -62,7 +62,7 @@ public class RoomGenerator : MonoBehaviour
 			for (int y = 0; y < height; y++)
 			{
 				// Create a tile
-				GameObject tileObj = Instantiate(m_tilePrefab, new Vector2(x - centreX + 0.5f, y - centreY + 0.5f), Quaternion.identity) as GameObject;
+				GameObject tileObj = Instantiate(m_tilePrefab, new Vector2(x - centreX + 0.5f, y - centreY + 0.5f), Quaternion.identity);
 				tileObj.name = "Tile" + x + y;
 
 				Tile tile = tileObj.GetComponent<Tile>();
