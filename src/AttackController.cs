@@ -10,8 +10,7 @@ public class AttackController : MonoBehaviour {
     float _range;
 
     void OnTriggerEnter2D(Collider2D collider) {
-        GameObject hit = collider.gameObject;
-        PlayerController p = hit.GetComponent<PlayerController>();
+        PlayerController p = collider.gameObject.GetComponent<PlayerController>();
         if (p != null) {
             p.TakeEnergy(2);
             // Destroying right after the first hit means one attack object drains a player once.

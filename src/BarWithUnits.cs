@@ -23,15 +23,14 @@ public class BarWithUnits : NetworkBehaviour {
     public List<int> m_syncUnits;
     // Use this for initialization
     void Start() {
-        Transform tr = transform;
         m_units = new List<ToggleSprite>();
         m_actualUnits = m_maxUnits;
         // Each icon is scaled to 0.75 and switched on, so the bar begins full on screen.
         for(int i = 0; i < m_maxUnits; i++) {
             GameObject go = Instantiate(m_unitPrefab);
-            Transform tr2 = go.transform;
-            tr2.SetParent(tr);
-            tr2.localScale = new Vector3(0.75f, 0.75f, 1);
+            Transform unitTransform = go.transform;
+            unitTransform.SetParent(transform);
+            unitTransform.localScale = new Vector3(0.75f, 0.75f, 1);
             m_units.Add(go.GetComponent<ToggleSprite>());
             m_units[i].ActiveUnit(true);
         }
